@@ -1,0 +1,11 @@
+namespace proParkingTycoon
+{
+    /// <summary>
+    /// 界面层级
+    /// </summary>
+    public enum panelLevel
+    {
+        Normal,
+        Tips,
+    }
+}
