@@ -64,6 +64,19 @@ namespace proGiveMeALoop
 
         }
 
+        void __BtnLingQu()
+        {
+            welvabex.LyAds.openAd("video", null, new welvabex.OnAdClosedCallback(dj));
+        }
+
+        void __BtnClose()
+        {
+            data.closePageCount++;
+            Singleton<HB_DataManager>.Instance.SaveByJson();
+            MonoSingleton<BSKPlayerCtrl>.Instance.isCanPlay = true;
+            UIManager.Instance.HidePanel<PanelRedPackStart>();
+        }
+
         /// <summary>
         /// The reward shrinks as the balance grows. At 65 or below it is 5–12, unless that would
         /// pass 66, in which case it is 0.8–1.5. For example, at 60 with a roll of 7 the total

@@ -44,6 +44,29 @@ namespace proGiveMeALoop
             ABpath("Panel_New/PanelMain_New");
         }
 
+        protected override void _OnInit()
+        {
+            data = Singleton<HB_DataManager>.Instance.data;
+            _GameData = Singleton<DataManager>.Instance.data;
+
+            startBtn = m_myGo.transform.Find("Bg/startBtn").GetComponent<Button>();
+            txtMoney = m_myGo.transform.Find("Bg/txtMoney").GetComponent<Text>();
+            m_txtLevel = m_myGo.transform.Find("Bg/txtLevel").GetComponent<Text>();
+            withdrawBtn = m_myGo.transform.Find("Bg/withdrawBtn").GetComponent<Button>();
+            roundBtn = m_myGo.transform.Find("Bg/roundBtn").GetComponent<Button>();
+            taskBtn = m_myGo.transform.Find("Bg/taskBtn").GetComponent<Button>();
+            boxBtn = m_myGo.transform.Find("Bg/boxBtn").GetComponent<Button>();
+            signBtn = m_myGo.transform.Find("Bg/signBtn").GetComponent<Button>();
+            setBtn = m_myGo.transform.Find("Bg/setBtn").GetComponent<Button>();
+            BtnPrivacy = m_myGo.transform.Find("Bg/BtnPrivacy").GetComponent<Button>();
+
+            MainManager.Instance.RegisterUpdate(this.__Update);
+            MainManager.Instance.RegisterOneSecond(this.__CheckStatue);
+
+            _UpdateRedDotTip();
+            __RefreshLevel();
+        }
+
         protected override void _AddEvent()
         {
             base._AddEvent();
@@ -186,7 +209,7 @@ namespace proGiveMeALoop
             UIManager.Instance.ShowPanel<PanelSetting>(panelLevel.Normal);
         }
 
-        protected void __MusicCol()
+        internal static void __MusicCol()
         {
             ToolsManager.Instance.PlayBgAudio(0, false);
             // An unset preference reads as not "true", so the first toggle turns background music
@@ -203,7 +226,7 @@ namespace proGiveMeALoop
             }
         }
 
-        protected void __SFXCol()
+        internal static void __SFXCol()
         {
             // Like the music toggle, an unset sound-effect preference is treated as off, so the
             // first press enables it.

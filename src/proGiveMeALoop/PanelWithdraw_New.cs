@@ -517,6 +517,13 @@ namespace proGiveMeALoop
                 }
             });
         }
+        private void __BtnClose()
+        {
+            Time.timeScale = 1;
+            MonoSingleton<BSKPlayerCtrl>.Instance.isCanPlay = true;
+            UIManager.Instance.HidePanel<PanelWithdraw_New>();
+        }
+
         protected override void _RemoveAtAll() { }
     }
 }

@@ -170,6 +170,11 @@ namespace proParkingTycoon
 
         }
 
+        void _BtnLottery()
+        {
+            LyAds.openAd("video", new OpenAdResultCallback(OnAdShown), new OnAdClosedCallback(OnLotteryAdReward));
+        }
+
         /// <summary>
         /// A shown ad locks the button until the spin's completion handler re-enables it.
         /// </summary>

@@ -86,6 +86,12 @@ namespace proParkingTycoon
         {
             MainManager.Instance.UnregisterUpdate(__Update);
         }
+
+        void _BtnLingQu()
+        {
+            LyAds.openAd("video", null, new OnAdClosedCallback(OnBoxAdReward));
+        }
+
         void OnBoxAdReward(bool isReward)
         {
             if (isReward)
