@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using LitJson;
 using proParkingTycoon;
 using UnityEngine;
@@ -15,6 +19,20 @@ public abstract class TestHost : IDisposable
     protected readonly string SavePath = Directory.CreateTempSubdirectory().FullName;
     readonly StringWriter m_log = new StringWriter();
     readonly TextWriter m_console = Console.Out;
+
+    /// <summary>The game server stand-in's address for the whole run (the game reads GAMES_API once).</summary>
+    protected static readonly int ServerPort = FreePort();
+
+    static TestHost() => Environment.SetEnvironmentVariable("GAMES_API", "http://127.0.0.1:" + ServerPort);
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
 
     protected TestHost()
     {
@@ -45,7 +63,7 @@ public abstract class TestHost : IDisposable
         var gameData = new GameData();
         game?.Invoke(gameData);
         File.WriteAllText(Path.Combine(SavePath, "game_Data.json"), JsonMapper.ToJson(gameData));
-        var hbData = new HB_JsonData { loadDate = Today, firstLoadDate = Today };
+        var hbData = new HB_JsonData { loadDate = Today, firstLoadDate = Today, isXinRen = false };
         redPacket?.Invoke(hbData);
         File.WriteAllText(Path.Combine(SavePath, "hb_Data.json"), JsonMapper.ToJson(hbData));
     }
@@ -60,6 +78,23 @@ public abstract class TestHost : IDisposable
     protected static void Wait(float seconds) => Example.Game.Frames((int)Math.Round(seconds / Example.Game.FrameTime), false);
 
     protected static void Click(string path) => Example.Game.Run("click " + path, Console.Out, false);
+
+    /// <summary>The active object whose path ends so, as the example's click finds it.</summary>
+    protected static GameObject Find(string path) => UnityEngine.Object.FindObjectsOfType<Transform>()
+        .LastOrDefault(t => ("/" + Example.Game.PathOf(t)).EndsWith("/" + path))?.gameObject;
+
+    protected static T Panel<T>() where T : BasePanel => UIManager.Instance.GetPanel<T>();
+
+    /// <summary>Frames until the condition holds (network replies come in real time).</summary>
+    protected static void WaitFor(Func<bool> condition, float seconds = 10)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < end)
+        {
+            EngineHost.Frame(Example.Game.FrameTime);
+            Thread.Sleep(5);
+        }
+    }
 
     public void Dispose()
     {

@@ -61,7 +61,7 @@ namespace WeChatNetwork
             }
         }
 
-        string m_Path = "https://games-api.example";
+        string m_Path = Environment.GetEnvironmentVariable("GAMES_API") ?? "https://games-api.example";
         string m_key = "YOUR_SIGN_KEY";
 
         public void SetMono(NetMono mono)
@@ -237,7 +237,7 @@ namespace WeChatNetwork
             {
                 Debug.LogError("数据无法解析");
             }
-            return null;
+            return info;
         }
         
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -14,13 +13,13 @@ namespace tabtoy
         private const int StructListType = 10;
 
         private readonly BinaryReader _reader;
-        private readonly Stack<long> _structEnds = new Stack<long>();
-        private int _pendingTag;
-        private bool _hasPendingValue;
+        private long _end;       // where the current table or struct ends
+        private int _pendingTag; // the last tag read while its value is unread, else 0
 
         public DataReader(Stream stream)
         {
             _reader = new BinaryReader(stream, Encoding.UTF8);
+            _end = stream.Length;
         }
 
         /// <summary>False when the data is too short or does not start with "TABTOY".</summary>
@@ -39,80 +38,63 @@ namespace tabtoy
             }
         }
 
-        /// <summary>Returns -1 at the end of the current struct, or of the stream outside any struct.</summary>
+        /// <summary>Returns -1 at the end of the current table or struct.</summary>
         public int ReadTag()
         {
-            if (_hasPendingValue)
+            if (_pendingTag != 0)
                 SkipValue(_pendingTag >> 16);
-            long end = _structEnds.Count > 0 ? _structEnds.Peek() : _reader.BaseStream.Length;
-            if (_reader.BaseStream.Position >= end)
+            if (_reader.BaseStream.Position >= _end)
                 return -1;
             _pendingTag = _reader.ReadInt32();
-            _hasPendingValue = true;
             return _pendingTag;
         }
 
         public int ReadInt32()
         {
-            _hasPendingValue = false;
+            _pendingTag = 0;
             return _reader.ReadInt32();
         }
 
         public bool ReadBool()
         {
-            _hasPendingValue = false;
+            _pendingTag = 0;
             return _reader.ReadByte() != 0;
         }
 
         public string ReadString()
         {
-            _hasPendingValue = false;
-            return Encoding.UTF8.GetString(_reader.ReadBytes(ReadLength()));
+            return Encoding.UTF8.GetString(_reader.ReadBytes(ReadInt32()));
         }
 
-        /// <summary>Inside the handler ReadTag returns -1 at the struct's end, where the position is left.</summary>
+        /// <summary>The handler reads the struct's tags, ReadTag giving -1 at its length; reading goes on after it.</summary>
         public T ReadStruct<T>(DeserializeHandler<T> handler) where T : new()
         {
-            _hasPendingValue = false;
-            long end = ReadLength() + _reader.BaseStream.Position;
+            long outerEnd = _end;
+            int length = ReadInt32();
+            _end = _reader.BaseStream.Position + length;
             var ins = new T();
-            _structEnds.Push(end);
             handler(ins, this);
-            _structEnds.Pop();
-            _hasPendingValue = false;
-            if (_reader.BaseStream.Position > end)
-                throw new InvalidDataException("tabtoy: struct read past its end");
-            _reader.BaseStream.Position = end;
+            _reader.BaseStream.Position = _end;
+            _end = outerEnd;
             return ins;
         }
 
         private void SkipValue(int fieldType)
         {
-            _hasPendingValue = false;
             int size;
             switch ((FieldType)fieldType)
             {
-                case FieldType.Int32: case FieldType.UInt32: case FieldType.Float: case FieldType.Enum:
-                    size = 4; break;
                 case FieldType.Int64: case FieldType.UInt64:
                     size = 8; break;
                 case FieldType.Bool:
                     size = 1; break;
                 case FieldType.String: case FieldType.Struct: case (FieldType)StructListType:
-                    size = ReadLength(); break; // read before Position, which then includes the prefix
-                default:
-                    throw new InvalidDataException("tabtoy: cannot skip field type " + fieldType);
+                    size = ReadInt32(); break; // read before Position, which then includes the prefix
+                default: // Int32, UInt32, Float, Enum
+                    size = 4; break;
             }
+            _pendingTag = 0;
             _reader.BaseStream.Position += size;
-        }
-
-        // An int32 byte count that must fit in the data left.
-        private int ReadLength()
-        {
-            int length = _reader.ReadInt32();
-            if (length < 0 || length > _reader.BaseStream.Length - _reader.BaseStream.Position)
-                throw new EndOfStreamException("tabtoy: length " + length + " runs past the end of the data");
-            return length;
         }
     }
 }

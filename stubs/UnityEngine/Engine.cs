@@ -73,8 +73,11 @@ namespace UnityEngine
         /// <summary>Host: forgets the scene, timers, input and settings, as a fresh start of the player.</summary>
         public static void Reset()
         {
-            foreach (GameObject root in s_roots.ToArray())
-                foreach (GameObject g in root.Tree()) g.m_destroyed = true;
+            foreach (GameObject g in SceneObjects().ToList())
+            {
+                g.m_destroyed = true;
+                g.m_components.ForEach(c => c.m_destroyed = true);
+            }
             s_roots.Clear();
             s_destroyQueue.Clear();
             s_coroutines.Clear();

@@ -128,6 +128,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => m_components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => m_components.OfType<T>().ToArray();
 
         /// <summary>This object or an active child, depth first.</summary>
         public T GetComponentInChildren<T>()
@@ -183,6 +184,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         internal virtual Component CloneComponent()
