@@ -96,7 +96,7 @@ public abstract class TestHost : IDisposable
         }
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Console.SetOut(m_console);
         Restart();
