@@ -11,9 +11,9 @@ public class FitSafeArea : MonoBehaviour
 
         // The insets are read once in Start, so later changes to the safe area are not applied.
         welvabex.Rect rect = LyGames.getSafeInsets();
-        // The rect's edges are pulled inward by the device insets.
-        _selfRect.offsetMax -= new Vector2(rect.left, rect.top);
-        _selfRect.offsetMin += new Vector2(rect.right, rect.bottom);
+        // Each edge of the rect is pulled inward by the device's inset on that side.
+        _selfRect.offsetMax -= new Vector2(rect.right, rect.top);
+        _selfRect.offsetMin += new Vector2(rect.left, rect.bottom);
     }
 
     struct SafeArea

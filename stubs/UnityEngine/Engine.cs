@@ -15,20 +15,21 @@ namespace UnityEngine
         internal static readonly List<GameObject> s_roots = new List<GameObject>();
         static readonly List<Object> s_destroyQueue = new List<Object>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float time)> s_invokes = new List<(MonoBehaviour, string, float)>();
+        static readonly List<(MonoBehaviour owner, string method, double time)> s_invokes = new List<(MonoBehaviour, string, double)>();
         static List<Action> s_nextFrame = new List<Action>();
         static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> s_messages = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
         internal static readonly HashSet<int> s_mouse = new HashSet<int>();
         internal static int s_frame;
+        internal static double s_time;   // Time.time, kept in double so waits end on the frame they should
 
         /// <summary>Host: runs one frame of deltaTime seconds (scaled by Time.timeScale).</summary>
         public static void Frame(float deltaTime)
         {
             s_frame++;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            s_time += Time.deltaTime;
             List<Action> due = s_nextFrame;
             s_nextFrame = new List<Action>();
             foreach (Action action in due) Call(action);
@@ -42,7 +43,7 @@ namespace UnityEngine
             foreach (Behaviour b in live)
                 if (b.isActiveAndEnabled && b.m_started) SendMessage(b, "Update");
             foreach (var invoke in s_invokes.ToArray())
-                if (Time.time >= invoke.time && s_invokes.Remove(invoke) && invoke.owner)
+                if (s_time >= invoke.time && s_invokes.Remove(invoke) && invoke.owner)
                     SendMessage(invoke.owner, invoke.method);
             foreach (Coroutine co in s_coroutines.ToArray()) Step(co);
             DG.Tweening.DOTween.Step(Time.deltaTime);
@@ -86,7 +87,7 @@ namespace UnityEngine
             s_scenes.Clear();
             s_keys.Clear();
             s_mouse.Clear();
-            Time.time = Time.deltaTime = 0;
+            s_time = Time.deltaTime = 0;
             Time.timeScale = 1;
             PlayerPrefs.s_values = null;
             DG.Tweening.DOTween.s_tweens.Clear();
@@ -183,7 +184,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time) => s_invokes.Add((owner, method, Time.time + time));
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time) => s_invokes.Add((owner, method, s_time + time));
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -201,7 +202,7 @@ namespace UnityEngine
             while (!co.m_done)
             {
                 if (!co.m_owner || !co.m_owner.gameObject.activeInHierarchy) { Finish(co); return; }
-                if (s_frame < co.m_resumeFrame || Time.time < co.m_resumeTime
+                if (s_frame < co.m_resumeFrame || s_time < co.m_resumeTime
                     || co.m_waitFor is AsyncOperation op && !op.isDone || co.m_waitFor is Coroutine inner && !inner.m_done) return;
                 co.m_waitFor = null;
                 IEnumerator top = co.m_stack.Peek();
@@ -217,7 +218,7 @@ namespace UnityEngine
                 switch (top.Current)
                 {
                     case IEnumerator nested: co.m_stack.Push(nested); break;
-                    case WaitForSeconds wait: co.m_resumeTime = Time.time + wait.m_seconds; co.m_resumeFrame = s_frame + 1; break;
+                    case WaitForSeconds wait: co.m_resumeTime = s_time + wait.m_seconds; co.m_resumeFrame = s_frame + 1; break;
                     case YieldInstruction instruction: co.m_waitFor = instruction; break;
                     default: co.m_resumeFrame = s_frame + 1; break;
                 }
@@ -239,7 +240,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal YieldInstruction m_waitFor;
         internal int m_resumeFrame;
-        internal float m_resumeTime;
+        internal double m_resumeTime;
         internal bool m_done;
     }
 
@@ -257,7 +258,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        public static float time => (float)EngineHost.s_time;
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
