@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's data-only components and assets: no renderer, physics, cloth or
 // audio device runs behind them; they keep the values the scripts set.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -47,11 +46,7 @@ namespace UnityEngine
         public ClothSphereColliderPair[] sphereColliders = new ClothSphereColliderPair[0];
     }
 
-    public class Camera : Behaviour
-    {
-        /// <summary>The first active camera tagged MainCamera.</summary>
-        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
-    }
+    public class Camera : Behaviour { }
 
     public class Animator : Behaviour { }
 
@@ -59,7 +54,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;

@@ -90,7 +90,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         internal byte[] m_data = new byte[0];
-        public byte[] data => m_data;
         public string text => Encoding.UTF8.GetString(m_data);
     }
 

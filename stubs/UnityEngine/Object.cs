@@ -264,7 +264,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers) => localRotation = Quaternion.Euler(localRotation.m_euler + eulers);
         public void Rotate(Vector3 axis, float angle) => Rotate(axis * angle);

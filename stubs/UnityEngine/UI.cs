@@ -12,7 +12,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_calls.Remove(call);
 
         public void Invoke()
         {
@@ -51,10 +50,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Graphic : UIBehaviour
-    {
-        public Color color = Color.white;
-    }
+    public class Graphic : UIBehaviour { }
 
     public class Text : Graphic
     {
@@ -63,7 +59,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
         public float fillAmount = 1;
     }
 
