@@ -34,7 +34,7 @@ namespace UnityEngine
             s_nextFrame = new List<Action>();
             foreach (Action action in due) Call(action);
             List<Behaviour> live = SceneObjects().SelectMany(g => g.m_components).OfType<Behaviour>().ToList();
-            foreach (Behaviour b in live.Where(b => !b.m_started))
+            foreach (Behaviour b in live)
                 if (b.isActiveAndEnabled && !b.m_started)
                 {
                     b.m_started = true;
