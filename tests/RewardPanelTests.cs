@@ -27,8 +27,9 @@ public class RewardPanelTests : TestHost
     [Fact]
     public void WheelSpinsAfterTheAdAndPaysTheStopAngleOfTheBalanceTier()
     {
-        Save(redPacket: d => { d.isOpenRedPacket = true; d.vedioCount = 3; });
+        Save(redPacket: d => { d.isXinRen = true; d.vedioCount = 2; });
         StartGame();
+        Win(0, "btnLingQu", 0.2f);
         Click("roundBtn");
 
         double[][] tiers = { new[] { 10, 5, 1.5 }, new[] { 0.8, 1.5, 0.6 }, new[] { 0.6, 0.3 }, new[] { 0.04, 0.08 } };

@@ -25,6 +25,7 @@ namespace proGiveMeALoop
             data.TotleRedMoney += money;
             data.dayOpenHBCount++;
             data.openHBCount++;
+            data.isOpenRedPacket = true;
             Singleton<HB_DataManager>.Instance.SaveByJson();
         }
 
