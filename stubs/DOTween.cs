@@ -104,10 +104,7 @@ namespace DG.Tweening
 namespace DG.Tweening.Core
 {
     /// <summary>Only imported by the scripts.</summary>
-    public class TweenerCore : Tweener
-    {
-        TweenerCore() : base(null, 0) { }
-    }
+    public class TweenerCore { }
 }
 
 namespace DG.Tweening.Plugins.Options

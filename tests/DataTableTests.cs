@@ -6,7 +6,7 @@ using DataBase;
 using tabtoy;
 using Xunit;
 
-/// <summary>Job 3: the level and skin tables load from the shipped data; the tabtoy reader's rules.</summary>
+/// <summary>The data tables: the level and skin tables load from the shipped data; the tabtoy reader's rules.</summary>
 public class DataTableTests : TestHost
 {
     [Fact]

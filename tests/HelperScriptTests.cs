@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: the touch, motion and UI helper scripts, each on an object, run frame by frame.</summary>
+/// <summary>The touch, motion and UI helper scripts, each on an object, run frame by frame.</summary>
 public class HelperScriptTests : TestHost
 {
     static T On<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();

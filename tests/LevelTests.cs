@@ -3,7 +3,7 @@ using proParkingTycoon;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: a level with its court, five balls from the pool, its hoops and goal.</summary>
+/// <summary>The levels: a level with its court, five balls from the pool, its hoops and goal.</summary>
 public class LevelTests : TestHost
 {
     [Theory]
@@ -23,7 +23,6 @@ public class LevelTests : TestHost
         foreach (GameObject ball in GameCtrl.Instance.balls)
         {
             Assert.Equal(8, ball.layer);
-            Assert.Equal(Vector3.zero, ball.GetComponent<Rigidbody>().velocity);
             Assert.False(ball.GetComponent<Rigidbody>().isKinematic);
         }
         string[] materials = GameCtrl.Instance.balls.Select(b => b.GetComponent<MeshRenderer>().material.name).Distinct().ToArray();
@@ -70,6 +69,7 @@ public class LevelTests : TestHost
         GameObject[] balls = GameCtrl.Instance.balls.ToArray();
 
         Click("startBtn");
+        balls[0].GetComponent<Rigidbody>().velocity = new Vector3(0, 3, 2);
         Click("backBtn");
         Wait(1);
         Click("startBtn");
@@ -79,6 +79,7 @@ public class LevelTests : TestHost
         Assert.True(GameCtrl.Instance.CourtObj);
         Assert.True(GameCtrl.Instance.LvObj);
         Assert.Equal(balls.OrderBy(b => b.GetHashCode()), GameCtrl.Instance.balls.OrderBy(b => b.GetHashCode()));
+        Assert.All(balls, b => Assert.Equal(Vector3.zero, b.GetComponent<Rigidbody>().velocity));
         Assert.Single(GameObject.FindGameObjectsWithTag("ring"));
     }
 

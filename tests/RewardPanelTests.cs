@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6 and 9: the reward panels, daily tasks, sign-in and settings.</summary>
+/// <summary>The reward panels, daily tasks, sign-in and settings.</summary>
 public class RewardPanelTests : TestHost
 {
     static HB_JsonData Data => HB_DataManager.Instance.data;

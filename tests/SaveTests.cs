@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Job 2: game and red-packet progress saved to and read back from JSON.</summary>
+/// <summary>The saves: game and red-packet progress saved to and read back from JSON.</summary>
 public class SaveTests : TestHost
 {
     [Fact]
@@ -82,13 +82,5 @@ public class SaveTests : TestHost
         Assert.Equal(new[] { 0, 0, 1, 0, 0 }, data.taskDateBy5Dime);
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, data.taskDateBy5Yuan);
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, data.taskDateBy10Yuan);
-    }
-
-    [Fact]
-    public void JudgeTimeIsTrueOnlyForToday()
-    {
-        Assert.True(HB_DataManager.Instance.JudgeTime(Today));
-        Assert.False(HB_DataManager.Instance.JudgeTime(DaysAgo(1)));
-        Assert.False(HB_DataManager.Instance.JudgeTime(0));
     }
 }

@@ -5,7 +5,7 @@ using proParkingTycoon;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 and 5: the start, and the home panel, through the scene the example builds.</summary>
+/// <summary>The start, and the home panel, through the scene the example builds.</summary>
 public class SceneTests : TestHost
 {
     [Fact]

@@ -101,5 +101,6 @@ public abstract class TestHost : IDisposable
         Console.SetOut(m_console);
         Restart();
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", null);
+        Directory.Delete(SavePath, true);
     }
 }

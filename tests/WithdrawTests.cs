@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using WeChatNetwork;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: withdrawing through the sign-in and the game server stand-in, and NetMono's test keys.</summary>
+/// <summary>Withdrawing through the sign-in and the game server stand-in, and NetMono's test keys.</summary>
 public class WithdrawTests : TestHost
 {
     const string User = "100680960";

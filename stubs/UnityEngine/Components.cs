@@ -32,13 +32,11 @@ namespace UnityEngine
         public Rigidbody connectedBody;
     }
 
-    public class Collider : Component { }
-    public class SphereCollider : Collider { }
+    public class SphereCollider : Component { }
 
     public struct ClothSphereColliderPair
     {
         public SphereCollider first;
-        public SphereCollider second;
     }
 
     public class Cloth : Component

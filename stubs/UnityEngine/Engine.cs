@@ -38,7 +38,7 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && !b.m_started)
                 {
                     b.m_started = true;
-                    if (SendMessage(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine);
+                    SendMessage(b, "Start");
                 }
             foreach (Behaviour b in live)
                 if (b.isActiveAndEnabled && b.m_started) SendMessage(b, "Update");
@@ -188,8 +188,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { m_owner = owner };
-            co.m_stack.Push(routine);
+            var co = new Coroutine { m_owner = owner, m_routine = routine };
             s_coroutines.Add(co);
             co.m_resumeFrame = s_frame;
             Step(co);
@@ -203,21 +202,14 @@ namespace UnityEngine
             {
                 if (!co.m_owner || !co.m_owner.gameObject.activeInHierarchy) { Finish(co); return; }
                 if (s_frame < co.m_resumeFrame || s_time < co.m_resumeTime
-                    || co.m_waitFor is AsyncOperation op && !op.isDone || co.m_waitFor is Coroutine inner && !inner.m_done) return;
+                    || co.m_waitFor is AsyncOperation op && !op.isDone) return;
                 co.m_waitFor = null;
-                IEnumerator top = co.m_stack.Peek();
                 bool more;
-                try { more = top.MoveNext(); }
+                try { more = co.m_routine.MoveNext(); }
                 catch (Exception e) { Debug.LogException(e); Finish(co); return; }
-                if (!more)
+                if (!more) { Finish(co); return; }
+                switch (co.m_routine.Current)
                 {
-                    co.m_stack.Pop();
-                    if (co.m_stack.Count == 0) Finish(co);
-                    continue;
-                }
-                switch (top.Current)
-                {
-                    case IEnumerator nested: co.m_stack.Push(nested); break;
                     case WaitForSeconds wait: co.m_resumeTime = s_time + wait.m_seconds; co.m_resumeFrame = s_frame + 1; break;
                     case YieldInstruction instruction: co.m_waitFor = instruction; break;
                     default: co.m_resumeFrame = s_frame + 1; break;
@@ -234,10 +226,10 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_owner;
-        internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
+        internal IEnumerator m_routine;
         internal YieldInstruction m_waitFor;
         internal int m_resumeFrame;
         internal double m_resumeTime;
@@ -271,8 +263,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Space, Return, Escape,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        A, D,
     }
 
     public static class Random
@@ -320,7 +311,7 @@ namespace UnityEngine
             ? File.ReadAllLines(FilePath).Select(l => l.Split('=', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
             : new Dictionary<string, string>();
 
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
+        public static string GetString(string key) => Values.TryGetValue(key, out string v) ? v : "";
 
         public static void SetString(string key, string value)
         {

@@ -33,7 +33,7 @@ namespace UnityEngine
             if (original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>();
-            GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
+            var source = (GameObject)(Object)original;
             GameObject copy = GameObject.CloneTree(source, map);
             copy.name = source.name + "(Clone)";
             foreach (var pair in map)
@@ -45,7 +45,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
+            Transform t = ((GameObject)(Object)copy).transform;
             t.position = position;
             t.rotation = rotation;
             return copy;
@@ -55,8 +55,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target is Component c ? c.gameObject : (GameObject)target;
-            go.transform.root.gameObject.m_keepOnLoad = true;
+            ((GameObject)target).transform.root.gameObject.m_keepOnLoad = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
@@ -81,7 +80,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool inScene)
@@ -180,7 +178,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -246,7 +243,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
 
-        public Transform parent { get => m_parent; set => SetParent(value); }
+        public Transform parent => m_parent;
         public Transform root => m_parent == null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];

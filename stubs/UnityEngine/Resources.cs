@@ -1,8 +1,8 @@
 // Stand-in for UnityEngine.Resources: assets under Resources/ beside the running program.
 // A .prefab file is a GameObject template in this text form, one object a line, two spaces of
 // indent a level:  name [#tag] [Component] [Component(Field=value, Field=value)]
-// Lines starting with # are comments. A .bytes file is a TextAsset; .mat, .png and .ogg files are
-// blank placeholder assets (Material, Sprite, AudioClip) named after the file.
+// A .bytes file is a TextAsset; .mat, .png and .ogg files are blank placeholder assets (Material,
+// Sprite, AudioClip) named after the file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,11 +27,9 @@ namespace UnityEngine
             return file == null ? null : LoadFile(file) as T;
         }
 
-        /// <summary>Every asset in the folder at path, or the one asset at path; empty when none.</summary>
+        /// <summary>The one asset at path; empty when none.</summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            string dir = Path.Combine(Root, path);
-            if (Directory.Exists(dir)) return Directory.GetFiles(dir).OrderBy(f => f).Select(LoadFile).OfType<T>().ToArray();
             T one = Load<T>(path);
             return one == null ? new T[0] : new[] { one };
         }
@@ -56,7 +54,7 @@ namespace UnityEngine
         static GameObject ParsePrefab(string[] lines)
         {
             var parents = new List<GameObject>();
-            foreach (string line in lines.Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")))
+            foreach (string line in lines.Where(l => l.Trim().Length > 0))
             {
                 int depth = (line.Length - line.TrimStart().Length) / 2;
                 string[] tokens = Regex.Matches(line.Trim(), @"[^\s(]+(\([^)]*\))?").Select(m => m.Value).ToArray();
@@ -85,9 +83,7 @@ namespace UnityEngine
         static void SetField(Component comp, string name, string text)
         {
             FieldInfo field = comp.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            object value = field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text)
-                : Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture);
-            field.SetValue(comp, value);
+            field.SetValue(comp, Convert.ChangeType(text, field.FieldType, CultureInfo.InvariantCulture));
         }
     }
 }

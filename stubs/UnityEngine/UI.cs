@@ -37,27 +37,23 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public UnityEvent onClick { get; set; } = new UnityEvent();
 
         /// <summary>Listeners added at run time stay with the object they were added to.</summary>
         internal override Component CloneComponent()
         {
             var copy = (Button)base.CloneComponent();
-            copy.onClick = new ButtonClickedEvent();
+            copy.onClick = new UnityEvent();
             return copy;
         }
     }
 
-    public class Graphic : UIBehaviour { }
-
-    public class Text : Graphic
+    public class Text : UIBehaviour
     {
         public string text { get; set; } = "";
     }
 
-    public class Image : Graphic
+    public class Image : UIBehaviour
     {
         public float fillAmount = 1;
     }
