@@ -198,7 +198,7 @@ namespace UnityEngine
         /// <summary>Runs a coroutine until its next yield that is not over yet.</summary>
         static void Step(Coroutine co)
         {
-            while (!co.m_done)
+            while (true)
             {
                 if (!co.m_owner || !co.m_owner.gameObject.activeInHierarchy) { Finish(co); return; }
                 if (s_frame < co.m_resumeFrame || s_time < co.m_resumeTime
@@ -217,11 +217,7 @@ namespace UnityEngine
             }
         }
 
-        static void Finish(Coroutine co)
-        {
-            co.m_done = true;
-            s_coroutines.Remove(co);
-        }
+        static void Finish(Coroutine co) => s_coroutines.Remove(co);
     }
 
     public class YieldInstruction { }
@@ -233,7 +229,6 @@ namespace UnityEngine
         internal YieldInstruction m_waitFor;
         internal int m_resumeFrame;
         internal double m_resumeTime;
-        internal bool m_done;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
