@@ -23,7 +23,7 @@ public class WithdrawTests : TestHost
         base.Dispose();
     }
 
-    static string ServerTotal() => new HttpClient().GetStringAsync($"http://127.0.0.1:{ServerPort}/login/get_wx_login_user_msg?user_id={User}").Result;
+    static string ServerTotal(string openId = User) => new HttpClient().GetStringAsync($"http://127.0.0.1:{ServerPort}/login/get_wx_login_user_msg?user_id={openId}").Result;
 
     string Withdraw(string item = null)
     {
@@ -35,9 +35,13 @@ public class WithdrawTests : TestHost
         return Log.Substring(before);
     }
 
-    [Fact]
-    public void WithdrawingThatMeetsItsConditionsSignsInAsksTheServerAndLowersTheBalance()
+    /// <summary>A WeChat open id is text; the server gives it the user id that the claim is for.</summary>
+    [Theory]
+    [InlineData(User)]
+    [InlineData("oWx3k_TextOpenId")]
+    public void WithdrawingThatMeetsItsConditionsSignsInAsksTheServerAndLowersTheBalance(string openId)
     {
+        Environment.SetEnvironmentVariable("WELVABEX_OPENID", openId);
         Save(game: d => d.currentLv = 30, redPacket: d => d.TotleRedMoney = 10);
         StartGame();
         Click("withdrawBtn");
@@ -50,7 +54,7 @@ public class WithdrawTests : TestHost
 
         Assert.Contains("[toast] 提现成功", Withdraw("Grids/item0"));
         Assert.Equal("9.70元", Find("txtAllMoney").GetComponent<Text>().text);
-        Assert.Contains("\"total_amount\":30", ServerTotal());
+        Assert.Contains("\"total_amount\":30", ServerTotal(openId));
         Click("btnClose");
         Assert.Equal(1, Time.timeScale);
         Assert.True(BSKPlayerCtrl.Instance.isCanPlay);
@@ -106,6 +110,12 @@ public class WithdrawTests : TestHost
         Assert.Contains($"回来的内容：0  id:{User}", Log);
         Assert.Contains("\"total_amount\":30", ServerTotal());
         Key("key D");
+        Assert.Contains("\"total_amount\":0", ServerTotal());
+
+        // Outside a development build the test keys send nothing.
+        EngineHost.DebugBuild = false;
+        Example.Game.Run("mouse 2", Console.Out, false);
+        WaitFor(() => false, 1);
         Assert.Contains("\"total_amount\":0", ServerTotal());
     }
 

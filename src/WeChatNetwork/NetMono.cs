@@ -19,6 +19,9 @@ namespace WeChatNetwork
 
         void Update()
         {
+            //测试按键只在开发版中有效
+            if (!Debug.isDebugBuild) return;
+
             if (Input.GetMouseButtonDown(1))
             {
                 WeChatSingleton.Instance.WeChatLogin("100680960", (WeChatStruct info) =>
@@ -77,6 +80,7 @@ namespace WeChatNetwork
                 {
                     
                     Debug.Log(www.error);
+                    callback?.Invoke(www.downloadHandler.text);
                 }
                 else if (www.responseCode == 200)
                 {
@@ -87,7 +91,7 @@ namespace WeChatNetwork
                 else
                 {
                     Debug.LogError($"状态编号:{www.responseCode}返回内容:{www.downloadHandler.text}");
-                    callback?.Invoke(m_info);
+                    callback?.Invoke(www.downloadHandler.text);
                 }
             }
         }
@@ -101,6 +105,7 @@ namespace WeChatNetwork
                 if (www.isNetworkError || www.isNetworkError)
                 {
                     Debug.Log(www.error);
+                    callback?.Invoke(www.downloadHandler.text);
                     yield return www.error;
                 }
                 else if (www.responseCode == 200)
@@ -121,7 +126,7 @@ namespace WeChatNetwork
 
             byte[] postBytes = System.Text.Encoding.UTF8.GetBytes(jsondata);
 
-            UnityWebRequest _request = new UnityWebRequest(url, "POST");
+            using UnityWebRequest _request = new UnityWebRequest(url, "POST");
 
             _request.uploadHandler = new UploadHandlerRaw(postBytes);
             _request.downloadHandler = new DownloadHandlerBuffer();
@@ -134,6 +139,7 @@ namespace WeChatNetwork
             if (_request.isHttpError || _request.isNetworkError)
             {
                 Debug.LogError(_request.error);
+                callback?.Invoke(_request.downloadHandler.text);
             }
             else
             {

@@ -97,7 +97,7 @@ namespace WeChatNetwork
         string UserMd5(string str)
         {
             //实例化一个md5对像
-            MD5 md5 = MD5.Create();
+            using MD5 md5 = MD5.Create();
             // 加密后是一个字节类型的数组，这里要注意编码UTF8/Unicode等的选择　
             byte[] encryptdata = md5.ComputeHash(Encoding.UTF8.GetBytes(str));
             // 通过使用循环，将字节类型的数组转换为字符串，此字符串是常规字符格式化所得

@@ -434,7 +434,7 @@ namespace proGiveMeALoop
                 OnLoginSuccessListener successCallbackFun = new OnLoginSuccessListener((data) =>
                 {
                     int.TryParse(data.openId, out m_intMyOpenId);
-                    __UsedOpenId2Server(m_intMyOpenId);
+                    __UsedOpenId2Server(data.openId);
                 });
                 OnLoginFailListener failCallbackFun = new OnLoginFailListener((data) =>
                 {
@@ -451,14 +451,14 @@ namespace proGiveMeALoop
         }
         
         //用 OpenId 获取 UserId
-        private void __UsedOpenId2Server(int index)
+        private void __UsedOpenId2Server(string openId)
         {
-            WeChatNetwork.WeChatSingleton.Instance.WeChatLogin(index.ToString(),
+            WeChatNetwork.WeChatSingleton.Instance.WeChatLogin(openId,
                 (WeChatNetwork.WeChatStruct info) =>
                 {
                     if (info != null)
                     {
-                        if (info.data.total_amount > 80)
+                        if (info.data != null && info.data.total_amount > 80)
                         {
                             LyGames.showToast("提现超过总额");
                             btnWithdraw.enabled = true;
@@ -467,7 +467,7 @@ namespace proGiveMeALoop
                         if (info.code == 0)
                         {
                             //登录成功后获取用户UserId,开始提现
-                            __ServerTakeBonus(index);
+                            __ServerTakeBonus(int.Parse(info.data.user_id));
                         }
                         else
                         {
@@ -488,8 +488,8 @@ namespace proGiveMeALoop
             int totalAmount = (int) (money * 100);
             WeChatNetwork.WeChatSingleton.Instance.WeChatTakeBonus(userId, totalAmount, true,  (WeChatNetwork.WeChatStruct info) =>
             {
-                Debug.Log("服务器登录返回：" + info.code + "  Msg:" + info.msg);
-                if (info.code == 0)
+                Debug.Log("服务器登录返回：" + info?.code + "  Msg:" + info?.msg);
+                if (info != null && info.code == 0)
                 {
                     LyGames.showToast("提现成功");
                     data.TotleRedMoney -= money;

@@ -15,6 +15,8 @@ namespace GameServer
     {
         // Per user id: total taken so far, in cents as sent.
         private static readonly ConcurrentDictionary<int, int> Totals = new ConcurrentDictionary<int, int>();
+        // Per text open id: the user id it was given when it first signed in.
+        private static readonly ConcurrentDictionary<string, int> UserIds = new ConcurrentDictionary<string, int>();
 
         public static void Main(string[] args)
         {
@@ -62,12 +64,15 @@ namespace GameServer
 
             if (method == "GET" && path == "/login/get_wx_login_user_msg")
             {
+                // The game signs in with the open id: a number is the user id itself, a text one gets its own.
+                string openId = request.QueryString["user_id"];
                 int userId;
-                if (!int.TryParse(request.QueryString["user_id"], out userId))
+                if (string.IsNullOrEmpty(openId))
                 {
                     Reply(context, 200, new JsonObject { ["code"] = -1, ["msg"] = "bad user_id" });
                     return;
                 }
+                if (!int.TryParse(openId, out userId)) userId = UserIds.GetOrAdd(openId, _ => 1000000000 + UserIds.Count);
                 int total;
                 Totals.TryGetValue(userId, out total);
                 var data = new JsonObject

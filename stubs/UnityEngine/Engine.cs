@@ -53,6 +53,9 @@ namespace UnityEngine
             s_destroyQueue.Clear();
         }
 
+        /// <summary>Host: Debug.isDebugBuild; true, as in the editor, until the host says otherwise.</summary>
+        public static bool DebugBuild = true;
+
         /// <summary>Host: a key or mouse button goes down in the next frame.</summary>
         public static void PressKey(KeyCode key) => s_keys.Add(key);
         public static void PressMouse(int button) => s_mouse.Add(button);
@@ -89,6 +92,7 @@ namespace UnityEngine
             s_mouse.Clear();
             s_time = Time.deltaTime = 0;
             Time.timeScale = 1;
+            DebugBuild = true;
             PlayerPrefs.s_values = null;
             DG.Tweening.DOTween.s_tweens.Clear();
             HedgehogTeam.EasyTouch.EasyTouch.ResetState();
@@ -274,6 +278,7 @@ namespace UnityEngine
 
     public static class Debug
     {
+        public static bool isDebugBuild => EngineHost.DebugBuild;
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine(message);
