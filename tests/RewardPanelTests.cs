@@ -32,16 +32,30 @@ public class RewardPanelTests : TestHost
         Win(0, "btnLingQu", 0.2f);
         Click("roundBtn");
 
-        double[][] tiers = { new[] { 10, 5, 1.5 }, new[] { 0.8, 1.5, 0.6 }, new[] { 0.6, 0.3 }, new[] { 0.04, 0.08 } };
+        // Each prize with the angle that the pointer stops on.
+        (double prize, float angle)[][] tiers =
+        {
+            new[] { (10d, 0f), (5d, 180f), (1.5d, 315f) }, new[] { (0.8d, 225f), (1.5d, 315f), (0.6d, 135f) },
+            new[] { (0.6d, 135f), (0.3d, 270f) }, new[] { (0.04d, 45f), (0.08d, 90f) },
+        };
         double[] balances = { 0, 70, 80, 90 };
         for (int i = 0; i < tiers.Length; i++)
         {
             double won = Win(balances[i], "btnLottery", 4);
-            Assert.Contains(tiers[i], prize => System.Math.Abs(prize - won) < 1e-4);
+            float angle = Assert.Single(tiers[i], p => System.Math.Abs(p.prize - won) < 1e-4).angle;
+            float z = Find("PanelLottery/Bg/ZhiZhen").transform.localEulerAngles.z;
+            Assert.InRange(((z - angle) % 360 + 540) % 360 - 180, -0.1, 0.1);
         }
         Assert.Equal(16, Data.dayLotteryCount);
         Assert.Equal(7, Data.vedioCount);
         Assert.Equal("16", TextAt("PanelLottery/txtCount"));
+
+        // An ad closed before its reward spins nothing and leaves the button usable.
+        welvabex.LyAds.rewarded = false;
+        try { Click("btnLottery"); Wait(4); }
+        finally { welvabex.LyAds.rewarded = true; }
+        Assert.Null(Panel<PanelRedPackEnd>());
+        Assert.Equal(16, Data.dayLotteryCount);
 
         Data.dayLotteryCount = 1;
         Win(0, "btnLottery", 4);

@@ -108,9 +108,9 @@ namespace proParkingTycoon
             }
             else
             {
-                // Adds a full turn plus Angle relative to the current rotation, easing out over
-                // 1.5 s. The reward is read when the tween completes.
-                ZhiZhen.DORotate(new Vector3(0, 0, 360 + Angle), 1.5f, RotateMode.LocalAxisAdd).SetEase(Ease.OutCubic).OnComplete(() =>
+                // Adds a full turn plus the way on from the current rotation to Angle, easing out
+                // over 1.5 s, so it stops on Angle. The reward is read when the tween completes.
+                ZhiZhen.DORotate(new Vector3(0, 0, 360 + Mathf.Repeat(Angle - ZhiZhen.localEulerAngles.z, 360)), 1.5f, RotateMode.LocalAxisAdd).SetEase(Ease.OutCubic).OnComplete(() =>
                 {
                     btnLottery.enabled = true;
                     UIManager.Instance.ShowPanel<proGiveMeALoop.PanelRedPackEnd>(panelLevel.Normal);
@@ -167,7 +167,7 @@ namespace proParkingTycoon
 
         protected override void _RemoveAtAll()
         {
-
+            MainManager.Instance.UnregisterUpdate(__Update);
         }
 
         void _BtnLottery()
@@ -176,7 +176,8 @@ namespace proParkingTycoon
         }
 
         /// <summary>
-        /// A shown ad locks the button until the spin's completion handler re-enables it.
+        /// A shown ad locks the button until the spin's completion handler, or a close without the
+        /// reward, re-enables it.
         /// </summary>
         void OnAdShown(bool isSucces)
         {
@@ -223,6 +224,10 @@ namespace proParkingTycoon
                 HB_DataManager.Instance.SaveByJson();
                 HB_DataManager.Instance.UpdateWithdrawTaskDate(TaskDateType.lottery);
                 UpdateUI();
+            }
+            else
+            {
+                btnLottery.enabled = true;
             }
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's value types: vectors, a rotation kept as Euler angles, colours, layer masks.
+// Stand-in for UnityEngine's value types: vectors, a rotation kept as Euler angles, colours, layer masks, Mathf.
 using System;
 
 namespace UnityEngine
@@ -55,6 +55,12 @@ namespace UnityEngine
         }
 
         static float Wrap(float angle) => ((angle % 360) + 360) % 360;
+    }
+
+    public static class Mathf
+    {
+        /// <summary>t wrapped into [0, length).</summary>
+        public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
     }
 
     public struct Color

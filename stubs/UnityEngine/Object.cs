@@ -261,6 +261,7 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles => localRotation.eulerAngles;
 
         public void Rotate(Vector3 eulers) => localRotation = Quaternion.Euler(localRotation.m_euler + eulers);
         public void Rotate(Vector3 axis, float angle) => Rotate(axis * angle);

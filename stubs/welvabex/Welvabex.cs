@@ -41,13 +41,16 @@ namespace welvabex
 
     public static class LyAds
     {
-        /// <summary>Reports the ad shown, then closed with its reward, on the next frame.</summary>
+        /// <summary>Host: whether the player watches an ad to its end, so that it closes with its reward.</summary>
+        public static bool rewarded = true;
+
+        /// <summary>Reports the ad shown, then closed with or without its reward, on the next frame.</summary>
         public static void openAd(string adPositionName, OpenAdResultCallback openAdResultCallback, OnAdClosedCallback onAdClosedCallback)
         {
             EngineHost.RunNextFrame(() =>
             {
                 openAdResultCallback?.Invoke(true);
-                onAdClosedCallback?.Invoke(true);
+                onAdClosedCallback?.Invoke(rewarded);
             });
         }
     }
