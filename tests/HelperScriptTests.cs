@@ -49,10 +49,6 @@ public class HelperScriptTests : TestHost
 
     static void Near(float expected, float actual, float tolerance = 0.01f) => Assert.InRange(actual, expected - tolerance, expected + tolerance);
 
-    /// <summary>Angles compared the short way round, as eulerAngles wrap into [0, 360).</summary>
-    static void NearAngle(float expected, float actual, float tolerance = 0.01f) =>
-        Assert.InRange(((actual - expected) % 360 + 540) % 360 - 180, -tolerance, tolerance);
-
     static void SameColor(Color expected, Color actual)
     {
         Near(expected.r, actual.r, 1e-4f);

@@ -43,8 +43,7 @@ public class RewardPanelTests : TestHost
         {
             double won = Win(balances[i], "btnLottery", 4);
             float angle = Assert.Single(tiers[i], p => System.Math.Abs(p.prize - won) < 1e-4).angle;
-            float z = Find("PanelLottery/Bg/ZhiZhen").transform.localEulerAngles.z;
-            Assert.InRange(((z - angle) % 360 + 540) % 360 - 180, -0.1, 0.1);
+            NearAngle(angle, Find("PanelLottery/Bg/ZhiZhen").transform.localEulerAngles.z, 0.1f);
         }
         Assert.Equal(16, Data.dayLotteryCount);
         Assert.Equal(7, Data.vedioCount);

@@ -85,6 +85,10 @@ public abstract class TestHost : IDisposable
 
     protected static T Panel<T>() where T : BasePanel => UIManager.Instance.GetPanel<T>();
 
+    /// <summary>Angles compared the short way round, as eulerAngles wrap into [0, 360).</summary>
+    protected static void NearAngle(float expected, float actual, float tolerance = 0.01f) =>
+        Xunit.Assert.InRange(((actual - expected) % 360 + 540) % 360 - 180, -tolerance, tolerance);
+
     /// <summary>Frames until the condition holds (network replies come in real time).</summary>
     protected static void WaitFor(Func<bool> condition, float seconds = 10)
     {
