@@ -66,7 +66,7 @@ namespace proGiveMeALoop
 
         void __BtnLingQu()
         {
-            welvabex.LyAds.openAd("video", null, new welvabex.OnAdClosedCallback(dj));
+            welvabex.LyAds.openAd("video", null, new welvabex.OnAdClosedCallback(OnRedPackAdReward));
         }
 
         void __BtnClose()
@@ -83,7 +83,7 @@ namespace proGiveMeALoop
         /// would be 67, so it rerolls in 0.8–1.5. Above 65 up to 75 gives 0.8–1.5, above 75 up to
         /// 85 gives 0.3–0.6, and above 85 gives 0.04–0.08.
         /// </summary>
-        void dj(bool isReward)
+        void OnRedPackAdReward(bool isReward)
         {
             if (isReward)
             {

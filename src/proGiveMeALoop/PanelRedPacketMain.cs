@@ -93,7 +93,7 @@ namespace proGiveMeALoop
             roundBtn.gameObject.GetComponent<Animator>().enabled = data.dayLotteryCount > 0;
             roundBtn.transform.GetChild(0).gameObject.SetActive(data.dayLotteryCount > 0);
 
-            bool flag = false;
+            bool isShow = false;
 
             // Task state 2 is final and is never overwritten here. Otherwise a task becomes 1
             // (claimable) once its daily counter reaches the threshold: online time 10, passed
@@ -126,11 +126,11 @@ namespace proGiveMeALoop
             {
                 if (data.tasks[i] == 1)
                 {
-                    flag = true;
+                    isShow = true;
                 }
             }
-            taskBtn.gameObject.GetComponent<Animator>().enabled = flag;
-            taskBtn.transform.GetChild(0).gameObject.SetActive(flag);
+            taskBtn.gameObject.GetComponent<Animator>().enabled = isShow;
+            taskBtn.transform.GetChild(0).gameObject.SetActive(isShow);
 
             // This call reschedules itself every 5 units. Only the latest handle is kept, and
             // _RemoveAtAll cancels it so the loop stops when the panel goes away.
