@@ -18,7 +18,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 		// space.
 		if (gesture.pickedObject == null) {
 			Vector3 pos = gesture.GetTouchToWorldPoint (5);
-			GameObject go = Instantiate (touchGameObject,pos, Quaternion.identity) as GameObject;
+			GameObject go = Instantiate (touchGameObject,pos, Quaternion.identity);
 			// Each marker is given the finger index of the touch that created it.
 			go.GetComponent<FingerTouch>().InitTouch(gesture.fingerIndex);
 		}

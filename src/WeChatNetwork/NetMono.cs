@@ -102,7 +102,7 @@ namespace WeChatNetwork
             {
                 yield return www.SendWebRequest();
 
-                if (www.isNetworkError || www.isNetworkError)
+                if (www.isNetworkError)
                 {
                     Debug.Log(www.error);
                     callback?.Invoke(www.downloadHandler.text);

@@ -177,18 +177,12 @@ namespace WeChatNetwork
   
         string __SignHandle(int user_id , int amount)
         {
-            string key = amount.ToString() + user_id.ToString() + m_key;
-
-            key = UserMd5(key).ToLower();
-
-            return key;
+            return UserMd5(amount.ToString() + user_id.ToString() + m_key).ToLower();
         }
 
         WeChatStruct __WeChatCallBackHandle(string str)
         {
-            WeChatStruct info = JsonMapper.ToObject<WeChatStruct>(str);
-            
-            return info;
+            return JsonMapper.ToObject<WeChatStruct>(str);
         }
 
         WeChatStruct __WeChatLoginCallBackHandle(string str)

@@ -215,7 +215,7 @@ namespace proParkingTycoon
                 }
                 else
                 {
-                   Angle =  Angle = Angle_4[UnityEngine.Random.Range(0, Angle_4.Length)];
+                   Angle = Angle_4[UnityEngine.Random.Range(0, Angle_4.Length)];
                 }
                 // Spends one spin, counts the video, saves, and updates the withdraw-task record
                 // before refreshing the count.
